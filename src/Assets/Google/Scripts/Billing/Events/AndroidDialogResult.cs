@@ -1,0 +1,11 @@
+namespace Ralvoro.Google.Billing {
+	
+	public enum AndroidDialogResult {
+		YES,
+		NO,
+		RATED,
+		REMIND,
+		DECLINED,
+		CLOSED
+	}
+}

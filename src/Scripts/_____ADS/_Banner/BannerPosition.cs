@@ -1,0 +1,17 @@
+namespace Ralvoro.Admob.Banner
+{
+    public class BannerPosition
+    {
+        #region FIELD
+        public enum PositionType
+        {
+            LeftTop,
+            TopCenter,
+            RightTop,
+            RightDown,
+            DownCenter,
+            LeftDown
+        }
+        #endregion FIELD
+    }
+}

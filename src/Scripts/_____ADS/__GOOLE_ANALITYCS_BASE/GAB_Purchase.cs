@@ -1,0 +1,13 @@
+public class GAB_Purchase
+{
+    #region PUBLIC
+    public GAB_Transaction m_transaction;
+    public GAB_Item m_item;
+
+    public GAB_Purchase(GAB_Transaction _transaction, GAB_Item _item)
+    {
+        m_transaction = _transaction;
+        m_item = _item;
+    }
+    #endregion PUBLIC
+}
