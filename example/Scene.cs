@@ -135,7 +135,7 @@ public static class Scene
 
     static GameObject f_Button(string _name, Enums.ButType _type, Transform _parent, float _x, float _y, float _size)
     {
-        GameObject button = f_Object(_name, _parent, _x, _y, -1, "but_" + _name);
+        GameObject button = f_Object(_name, _parent, _x, _y, -3, "but_" + _name);
         button.tag = "but";
         button.AddComponent<BoxCollider>().size = new Vector3(_size, 0.5f, 1);
         button.AddComponent<ButtonType>().m_butType = _type;

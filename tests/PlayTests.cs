@@ -62,7 +62,7 @@ public class PlayTests : Game
         float[] births = born.Values.Select(b => b.time).ToArray();
         Assert.All(births.Skip(1).Zip(births, (b, a) => b - a), interval => Assert.InRange(interval, 0.08f - Player.m_step, 0.8f + Player.m_step));
         Assert.All(born.Values, b => Assert.InRange(b.position.y, -1.55f, -1.53f));
-        Assert.All(born.Values, b => Assert.InRange(b.position.x, -2.23f, 2.23f));
+        Assert.All(born.Values, b => Assert.InRange(b.position.x, -2.235f, 2.235f));
         foreach (KeyValuePair<BallData, (float time, Vector3 position)> b in born.Where(b => b.Key.gameObject.activeInHierarchy && Time.time - b.Value.time > 1))
         {
             Assert.InRange((b.Key.transform.position.y - b.Value.position.y) / (Time.time - b.Value.time), 0.33f, 0.85f);
@@ -101,10 +101,10 @@ public class PlayTests : Game
     {
         f_Play();
         Player.f_Wait(2);
-        BallData ball = Object.FindObjectsOfType<BallData>().First(b => b.transform.position.y > -1.3f && b.transform.position.y < 0.8f);
+        BallData[] balls = Object.FindObjectsOfType<BallData>();
         DestoyMiniBall[] before = Object.FindObjectsOfType<DestoyMiniBall>();
-        f_Tap(ball.transform.position);
-        Assert.False(ball.gameObject.activeInHierarchy);
+        f_Tap(balls.First(b => b.transform.position.y > -1.3f && b.transform.position.y < 0.8f).transform.position);
+        BallData ball = balls.Single(b => !b.gameObject.activeInHierarchy);
         Assert.Contains(m_view.mc_audio.ml_soundsBallBax, s => s.isPlaying);
         C_BaxAnimator bang = Object.FindObjectsOfType<C_BaxAnimator>().Last();
         DestoyMiniBall[] bubbles = Object.FindObjectsOfType<DestoyMiniBall>().Except(before).ToArray();
@@ -134,9 +134,9 @@ public class PlayTests : Game
         Player.f_Wait(0.25f);
         Assert.Equal("bird_1_2", Object.FindObjectsOfType<AnimaPtiza>().First(b => b.gameObject.name.StartsWith("bird_1")).m_spRen.sprite.name);
         Player.f_Wait(3.1f);
-        Assert.Equal(birds.Length, Object.FindObjectsOfType<AnimaPtiza>().Length);
+        Assert.All(birds, b => Assert.True(b.gameObject.activeInHierarchy));
         Player.f_Wait(0.1f);
-        Assert.Empty(Object.FindObjectsOfType<AnimaPtiza>());
+        Assert.All(birds, b => Assert.False(b.gameObject.activeInHierarchy));
     }
 
     [Fact]

@@ -24,11 +24,11 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public bool loop;
-        public float length = 1;
+        const float m_length = 1;
         bool m_play;
         float m_timeStart;
 
-        public bool isPlaying { get { return m_play && (loop || Time.time < m_timeStart + length); } }
+        public bool isPlaying { get { return m_play && (loop || Time.time < m_timeStart + m_length); } }
         public void Play() { m_play = true; m_timeStart = Time.time; }
         public void Stop() { m_play = false; }
     }

@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Camera : Component
     {
         public float orthographicSize = 5;
-        public float nearClipPlane = 0.3f;
+        const float m_nearClipPlane = 0.3f;
 
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
 
@@ -30,7 +30,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane)), new Vector3(0, 0, 1));
+            return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, m_nearClipPlane)), new Vector3(0, 0, 1));
         }
     }
 
@@ -89,14 +89,14 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public Vector3 velocity;
+        internal Vector3 m_velocity;
 
-        public void AddForce(float x, float y, float z, ForceMode mode) { velocity = velocity + new Vector3(x, y, z); }
+        public void AddForce(float x, float y, float z, ForceMode mode) { m_velocity = m_velocity + new Vector3(x, y, z); }
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 m_gravity = new Vector3(0, -9.81f, 0);
         internal static readonly HashSet<(Collider, Collider)> ms_touching = new HashSet<(Collider, Collider)>();
 
         //The nearest active collider along the ray within maxDistance
@@ -117,8 +117,8 @@ namespace UnityEngine
         {
             foreach (Rigidbody r in Object.FindObjectsOfType<Rigidbody>().Where(r => !r.isKinematic))
             {
-                r.velocity = r.velocity + gravity * Time.deltaTime;
-                r.transform.position = r.transform.position + r.velocity * Time.deltaTime;
+                r.m_velocity = r.m_velocity + m_gravity * Time.deltaTime;
+                r.transform.position = r.transform.position + r.m_velocity * Time.deltaTime;
             }
             Collider[] all = Object.FindObjectsOfType<Collider>();
             HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
