@@ -50,7 +50,7 @@ namespace UnityEngine
     public static class Random
     {
         static readonly System.Random m_random = new System.Random();
-        public static int Range(int min, int max) { return min < max ? m_random.Next(min, max) : min; }
+        public static int Range(int min, int max) { return m_random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)m_random.NextDouble() * (max - min); }
     }
 }

@@ -17,16 +17,16 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float halfWidth = orthographicSize * Screen.width / Screen.height;
-            return new Vector3(c.x + (position.x * 2 / Screen.width - 1) * halfWidth, c.y + (position.y * 2 / Screen.height - 1) * orthographicSize, c.z + position.z);
+            return new Vector3(c.x + (position.x * 2 / Screen.width - 1) * f_HalfWidth(), c.y + (position.y * 2 / Screen.height - 1) * orthographicSize, c.z + position.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float halfWidth = orthographicSize * Screen.width / Screen.height;
-            return new Vector3(((position.x - c.x) / halfWidth + 1) * Screen.width / 2, ((position.y - c.y) / orthographicSize + 1) * Screen.height / 2, position.z - c.z);
+            return new Vector3(((position.x - c.x) / f_HalfWidth() + 1) * Screen.width / 2, ((position.y - c.y) / orthographicSize + 1) * Screen.height / 2, position.z - c.z);
         }
+
+        float f_HalfWidth() { return orthographicSize * Screen.width / Screen.height; }
 
         public Ray ScreenPointToRay(Vector3 position)
         {

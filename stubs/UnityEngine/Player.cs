@@ -18,6 +18,7 @@ namespace UnityEngine
         internal static readonly List<Invoked> ml_invokes = new List<Invoked>();
         internal static readonly List<Routine> ml_routines = new List<Routine>();
         static readonly Queue<string[]> mq_messages = new Queue<string[]>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> md_methods = new Dictionary<(Type, string, int), MethodInfo>();     //Scripts' methods by name
         static int m_frame;
 
         internal class Invoked { public MonoBehaviour m_owner; public string m_name; public float m_at; }
@@ -136,8 +137,10 @@ namespace UnityEngine
 
         internal static object f_Call(object _target, string _name, params object[] _args)
         {
-            MethodInfo m = _target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(mi => mi.Name == _name && mi.GetParameters().Length == _args.Length);
+            (Type, string, int) key = (_target.GetType(), _name, _args.Length);
+            if (!md_methods.TryGetValue(key, out MethodInfo m))
+                md_methods[key] = m = key.Item1.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(mi => mi.Name == _name && mi.GetParameters().Length == _args.Length);
             return m == null ? null : m.Invoke(_target, BindingFlags.DoNotWrapExceptions, null, _args, null);
         }
     }
