@@ -24,7 +24,7 @@ public class C_BaxAnimator : MonoBehaviour {
 				m_spRen.sprite = ml_sprite[m_indexCur];
 				m_indexCur ++;
 				if (m_indexCur == ml_sprite.Count) {
-					Destroy (gameObject, 0.03f);
+					Destroy (gameObject, m_timeStep);
 					m_isBax = false;
 				}
 			}

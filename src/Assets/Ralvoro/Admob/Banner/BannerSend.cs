@@ -26,9 +26,6 @@ namespace Ralvoro.Admob.Banner
                 return;
             }
 
-            AndroidJavaClass player_Android = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity_Android = player_Android.GetStatic<AndroidJavaObject>("currentActivity");
-
             AndroidJavaClass banner_Android = new AndroidJavaClass("com.ralvoro.admob.Banner");
             banner_Android.CallStatic(_method);
         }
@@ -39,9 +36,6 @@ namespace Ralvoro.Admob.Banner
             {
                 return;
             }
-
-            AndroidJavaClass player_Android = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity_Android = player_Android.GetStatic<AndroidJavaObject>("currentActivity");
 
             AndroidJavaClass banner_Android = new AndroidJavaClass("com.ralvoro.admob.Banner");
             banner_Android.CallStatic(_method, _bPos, _offsetX, _offsetY);
@@ -54,9 +48,6 @@ namespace Ralvoro.Admob.Banner
             {
                 return 0;
             }
-
-            AndroidJavaClass player_Android = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity_Android = player_Android.GetStatic<AndroidJavaObject>("currentActivity");
 
             AndroidJavaClass banner_Android = new AndroidJavaClass("com.ralvoro.admob.Banner");
             return banner_Android.CallStatic<int>("getBannerHeight");

@@ -26,9 +26,6 @@ namespace Ralvoro.Admob.Inter
                 return;
             }
 
-            AndroidJavaClass player_Android = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity_Android = player_Android.GetStatic<AndroidJavaObject>("currentActivity");
-
             AndroidJavaClass inter_Android = new AndroidJavaClass("com.ralvoro.admob.Interstitial");
             inter_Android.CallStatic(_method);
         }
