@@ -40,7 +40,7 @@ public class ManagerGoogle : MonoBehaviour
         return AppInfo.f_GetPackageName();
     }
 
-    public static string f_GetAppName()
+    public static string f_GetAppVersion()
     {
         return AppInfo.f_GetVersionName();
     }

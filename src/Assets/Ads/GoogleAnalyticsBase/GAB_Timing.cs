@@ -7,13 +7,13 @@ public class GAB_Timing
     public int m_timeInMS;
     public string m_timingLabel;
 
-    public GAB_Timing(Category _category, string _userTimingVarName, float _timeInMS, string _timingLabel)
+    public GAB_Timing(Category _category, string _userTimingVarName, float _time, string _timingLabel)
     {
         m_category = _category.ToString();
         m_userTimingVarName = _userTimingVarName;
-        m_timeInMS = (int)((_timeInMS - m_timeInput) * 1000);
+        m_timeInMS = (int)((_time - m_timeInput) * 1000);
         m_timingLabel = _timingLabel;
-        m_timeInput = _timeInMS;
+        m_timeInput = _time;
     }
     #endregion PUBLIC
     

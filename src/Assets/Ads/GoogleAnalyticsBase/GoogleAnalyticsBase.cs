@@ -36,7 +36,7 @@ public static class GoogleAnalyticsBase
             m_appname = words[2];
             m_mainScreen = words[1] + "." + words[2];          
 
-            m_versionApp = m_appname + "_"  + _bundleMarket + "_" + ManagerGoogle.f_GetAppName();
+            m_versionApp = m_appname + "_"  + _bundleMarket + "_" + ManagerGoogle.f_GetAppVersion();
             m_mono = _mono;
 
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -6,9 +6,9 @@ public class BallData : MonoBehaviour {
 	Transform m_trans;																	//Трансформ 
 	float m_speed;																			//скорость 
 	public bool m_isWiggle;																	//Флаг пересечения 
-	float m_x = 0;																			//Случайная функция на смещение для пересечений  
+	float m_wiggleStep = 0;																		//Случайная функция на смещение для пересечений  
 	float m_wiggle =0;																	//Случайная функция на смещение для пересечений  
-	float m_wiggle2 =0;																	//Случайная функция на смещение для пересечений 
+	float m_wigglePhase =0;																//Случайная функция на смещение для пересечений 
 	public Color m_color;							//Цвет 
 	MovingUP mc_movingUP;																//Скрипт 
 	
@@ -20,13 +20,13 @@ public class BallData : MonoBehaviour {
 		if (m_isWiggle) 	m_speed = _speed; 				//Скорость 
 		else m_speed = _speed;															//Скорость 
 		m_wiggle = Random.Range (0, 0.89f);
-		m_wiggle2 = Random.Range(-1f,1f);
-		m_x = Random.Range (0.0034f,0.0089f);
+		m_wigglePhase = Random.Range(-1f,1f);
+		m_wiggleStep = Random.Range (0.0034f,0.0089f);
 	}
 	
 	//Движение вверх 
 	public void f_movingUp (float _timeWiggle){
-		if (m_isWiggle) m_trans.Translate (m_x * Mathf.Cos (_timeWiggle+m_wiggle2), Time.deltaTime * m_speed, 0);
+		if (m_isWiggle) m_trans.Translate (m_wiggleStep * Mathf.Cos (_timeWiggle+m_wigglePhase), Time.deltaTime * m_speed, 0);
 		else m_trans.Translate (0, Time.deltaTime * m_speed, 0);
 	}
 	

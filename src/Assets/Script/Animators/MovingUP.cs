@@ -17,7 +17,7 @@ public class MovingUP : MonoBehaviour {
 	const float m_minTimeRespaunt= 0.08f;														//Мин. время респауна 	 
 	const float m_maxTimeRespaunt= 0.8f;															//Макс. время респауна 	 
 	float m_timeRespaunt = 0;																				//Время выхода мяча  
-	float m_X =0;																										//Предел выхода шаров 
+	float m_maxX =0;																									//Предел выхода шаров 
 	float m_TimeSky = 13f;																					//Время в цикле смены времени суток
 	float m_TimeSky_Curr = 0;																				//Счетчик цикла смены времени суток 
 	float m_vremya_dna = 2f;																				//Время перехода из дня в ночь 
@@ -41,7 +41,7 @@ public class MovingUP : MonoBehaviour {
 	
 	
 	void Start () {
-		m_X = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width, Screen.height,1)).x*0.89f;	
+		m_maxX = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width, Screen.height,1)).x*0.89f;	
 		color_noch.color = new Color (color_noch.color.r, color_noch.color.g, color_noch.color.b, 0);
 	}
 	
@@ -68,7 +68,7 @@ public class MovingUP : MonoBehaviour {
 			//Респаун 
 			m_timeRespaunt -= Time.deltaTime;
 			if (m_timeRespaunt < 0) {
-				GameObject _ball = Instantiate (ml_balls [Random.Range(0, ml_balls.Count)], new Vector3(Random.Range(-m_X, m_X),-1.55f,-2f), Quaternion.identity) as GameObject;
+				GameObject _ball = Instantiate (ml_balls [Random.Range(0, ml_balls.Count)], new Vector3(Random.Range(-m_maxX, m_maxX),-1.55f,-2f), Quaternion.identity) as GameObject;
 				_ball.transform.parent = mc_controlView.m_objGame.transform;
 				BallData _comBallData = _ball.GetComponent<BallData>();
 				_comBallData.f_CreateBall(this, m_idBallCur , Random.Range(m_minSpeed,m_maxSpeed));													//Присваеиваем шарику сгенерированный ID 
