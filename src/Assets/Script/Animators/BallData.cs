@@ -6,7 +6,7 @@ public class BallData : MonoBehaviour {
 	Transform m_trans;																	//Трансформ 
 	float m_speed;																			//скорость 
 	public bool m_isWiggle;																	//Флаг пересечения 
-	float m_wiggleStep = 0;																		//Случайная функция на смещение для пересечений  
+	float m_wiggleStep = 0;																	//Случайная функция на смещение для пересечений  
 	float m_wiggle =0;																	//Случайная функция на смещение для пересечений  
 	float m_wigglePhase =0;																//Случайная функция на смещение для пересечений 
 	public Color m_color;							//Цвет 
