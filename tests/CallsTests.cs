@@ -8,7 +8,7 @@ using Ralvoro.Admob.Inter;
 using Ralvoro.Service;
 using Xunit;
 
-//Jobs 13 to 17 of JOBS.md: the scripts' public calls, as ManagerGoogle makes them, on the started scene
+//The scripts' public calls, as ManagerGoogle makes them, on the started scene
 public class CallsTests : Game
 {
     [Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//Jobs 1 to 12 of JOBS.md, through the example's scene, driven by taps, keys and frames
+//What the player sees and does, through the example's scene, driven by taps, keys and frames
 public class PlayTests : Game
 {
     [Fact]
